@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Aimed once at the Movimiento2D object's position at spawn and never steered afterward. It needs
+/// a Movimiento2D in the scene and a Rigidbody2D on itself.
+/// </summary>
+public class Proyectil : MonoBehaviour
+{
+    [SerializeField] private float speed;
+    private Transform Movimiento2D;
+    private Rigidbody2D rb;
+
+    private void Start()
+    {
+        Movimiento2D = FindObjectOfType<Movimiento2D>().transform;
+        rb = GetComponent<Rigidbody2D>();
+        LaunchProyectil();
+    }
+
+    private void LaunchProyectil()
+    {
+        Vector2 fireDir = (Movimiento2D.position - transform.position).normalized;
+        rb.velocity = fireDir * speed;
+    }
+}
