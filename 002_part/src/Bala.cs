@@ -10,7 +10,11 @@ public class Bala : MonoBehaviour
     [SerializeField] private float daño = 4f;
 
     // ✅ Índice de forma del jugador
-    [HideInInspector] public int indiceAtacante;
+    /// <summary>
+    /// Defaults to 255 so a bullet fired by no player carries a sentinel index that matches no
+    /// player slot.
+    /// </summary>
+    [HideInInspector] public int indiceAtacante = 255;
 
     void Update()
     {

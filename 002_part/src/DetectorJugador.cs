@@ -6,8 +6,11 @@ using UnityEngine;
 /// </summary>
 public class DetectorJugador : MonoBehaviour
 {
+    /// <summary>
+    /// References point to scripts on the enemy parent, since this detector sits on a child object.
+    /// </summary>
     [Header("Scripts del enemigo (PADRE)")]
-    public PatrolAI patrolAI;     // Script de patrulla
+    public PatrolAItanque patrolAI;     // Script de patrulla
     public ShootAI shootAI;       // Script de disparo
 
     [Header("Animator")]

@@ -5,5 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PlayerID : MonoBehaviour
 {
+    /// <summary>
+    /// Player index used to tell local players apart; keep it unique per player.
+    /// </summary>
     public int idPlayer;
 }

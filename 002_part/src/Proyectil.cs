@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Aimed once at the Movimiento2D object's position at spawn and never steered afterward. It needs
-/// a Movimiento2D in the scene and a Rigidbody2D on itself.
+/// Aimed once at the player's (MovimientoJugador10) position at spawn and never steered afterward.
+/// It needs a MovimientoJugador10 in the scene and a Rigidbody2D on itself.
 /// </summary>
 public class Proyectil : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class Proyectil : MonoBehaviour
 
     private void Start()
     {
-        Movimiento2D = FindObjectOfType<Movimiento2D>().transform;
+        Movimiento2D = FindObjectOfType<MovimientoJugador10>().transform;
         rb = GetComponent<Rigidbody2D>();
         LaunchProyectil();
     }

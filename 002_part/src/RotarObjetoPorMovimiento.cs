@@ -7,7 +7,7 @@ using UnityEngine;
 public class RotarObjetoPorMovimiento : MonoBehaviour
 {
     [Header("Referencia al jugador")]
-    [SerializeField] private Movimiento2D jugador;
+    [SerializeField] private MovimientoJugador10 jugador;
 
     [Header("Opciones")]
     [SerializeField] private bool usarDiagonales = true;

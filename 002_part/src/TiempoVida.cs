@@ -6,6 +6,10 @@ using UnityEngine;
 /// </summary>
 public class TiempoVida : MonoBehaviour
 {
+    /// <summary>
+    /// Lifetime value in the units the owning script counts; zero or negative needs checking by
+    /// that script.
+    /// </summary>
     public float tiempoVida = 3f;
 
     void Start()
