@@ -52,6 +52,6 @@ public abstract class Escena : IDisposable
 
     protected static int Contar(string nombre) => Host.Scene.Count(g => g.name == nombre);
 
-    protected static void Cerca(float x, float y, Vector3 v) =>
-        Assert.True(Vector2.Distance(v, new Vector2(x, y)) < 0.05f, $"esperado ({x}, {y}), es {v}");
+    protected static void Cerca(float x, float y, Vector3 v, float margen = 0.05f) =>
+        Assert.True(Vector2.Distance(v, new Vector2(x, y)) < margen, $"esperado ({x}, {y}), es {v}");
 }
