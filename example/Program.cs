@@ -120,7 +120,7 @@ void Actual() => Console.WriteLine($"> jugador: {CambioDeForma.instancia.name} e
 Host.Frame();
 jugador.SendMessage("OnDrawGizmosSelected");
 Caminar(0f, 4f, 0.5f);
-Console.WriteLine($"> el rotador mira hacia {rotador.transform.rotation * Vector3.right}");
+Console.WriteLine($"> el rotador mira hacia {rotador.transform.rotation * Vector2.right}");
 for (int i = 0; i < 3; i++)
     Pulsar("j", "Atacar", 0.6f);
 Pulsar("e", "CambiarForma", 0.5f);

@@ -71,6 +71,8 @@ public class EnemigoTests : Escena
         detector.animator = zona.AddComponent<Animator>();
         var jugador = Crear("Jugador", "Player", 10f);
         Colisionador(jugador);
+        Colisionador(Crear("Intruso", x: 1f));
+        Host.Frame();
         Host.Frame();
         Assert.True(patrulla.enabled && !disparo.enabled);
 
@@ -211,7 +213,7 @@ public class EnemigoTests : Escena
         Host.Play(1.1f);
         Cerca(2f, 0f, tanque.transform.position);
         Host.Play(0.5f);
-        Cerca(-1f, 0f, tanque.transform.rotation * Vector3.right);
+        Cerca(-1f, 0f, tanque.transform.rotation * Vector2.right);
         Assert.True(tanque.transform.position.x < 2f);
 
         var jugador = Crear("Jugador", "Player", tanque.transform.position.x);
@@ -240,18 +242,18 @@ public class EnemigoTests : Escena
 
         cuerpo.velocity = new Vector2(1f, 1f);
         Host.Frame();
-        Cerca(0.707f, 0.707f, rotador.transform.rotation * Vector3.right);
+        Cerca(0.707f, 0.707f, rotador.transform.rotation * Vector2.right);
 
         Host.Set(rotador, "usarDiagonales", false);
         cuerpo.velocity = new Vector2(-1f, 3f);
         Host.Frame();
-        Cerca(0f, 1f, rotador.transform.rotation * Vector3.right);
+        Cerca(0f, 1f, rotador.transform.rotation * Vector2.right);
         cuerpo.velocity = new Vector2(-3f, 1f);
         Host.Frame();
-        Cerca(-1f, 0f, rotador.transform.rotation * Vector3.right);
+        Cerca(-1f, 0f, rotador.transform.rotation * Vector2.right);
 
         cuerpo.velocity = Vector2.zero;
         Host.Frame();
-        Cerca(-1f, 0f, rotador.transform.rotation * Vector3.right);
+        Cerca(-1f, 0f, rotador.transform.rotation * Vector2.right);
     }
 }

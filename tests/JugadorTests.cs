@@ -64,15 +64,20 @@ public class JugadorTests : Escena
         Assert.Equal("Bala(Clone)", disparada.name);
         Assert.Equal(2, disparada.indiceAtacante);
         Cerca(1f, 2f, disparada.transform.position);
-        Cerca(0f, 1f, disparada.transform.rotation * Vector3.right);
+        Cerca(0f, 1f, disparada.transform.rotation * Vector2.right);
         Host.Press(Disparar);
         Assert.Equal(1, Contar("Bala(Clone)"));
 
-        Host.Play(0.5f);
+        Host.Play(0.6f);
         Time.timeScale = 0f;
         Host.Press(Disparar);
         Assert.Equal(1, Contar("Bala(Clone)"));
         Time.timeScale = 1f;
+        disparo.enabled = false;
+        Host.Press(Disparar);
+        Assert.Equal(1, Contar("Bala(Clone)"));
+        Host.Play(0.6f);
+        disparo.enabled = true;
         Host.Press(Disparar);
         Assert.Equal(2, Contar("Bala(Clone)"));
     }
@@ -109,6 +114,7 @@ public class JugadorTests : Escena
             Host.Set(forma.AddComponent<CambioDeForma>(), "formasJugador", formas);
         }
         var base0 = Object.Instantiate(formas[0], Vector3.zero, Quaternion.identity);
+        NuevoEnemigo(-3f, 2, 4f).TomarDaño(4f, 0);
         NuevoEnemigo(3f, 1, 4f).TomarDaño(4f, 0);
 
         Host.Press(CambiarForma);

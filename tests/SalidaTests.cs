@@ -62,6 +62,9 @@ public class SalidaTests : Escena
     {
         NuevaSalida<CambiarEscenaPorID>("Nivel3", 0f).idsPermitidos = new[] { 2 };
         Jugador("SinID", 0f);
+        var intruso = Crear("Intruso", "Enemigo");
+        Colisionador(intruso);
+        intruso.AddComponent<PlayerID>().idPlayer = 2;
         Host.Frame();
         Assert.Contains("Warning: El Player NO tiene PlayerID", Salida);
 
