@@ -11,10 +11,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        private string nombre;
         internal bool destruido;
 
-        public virtual string name { get => nombre; set => nombre = value; }
+        public virtual string name { get; set; }
 
         // As in Unity, a destroyed object compares equal to null.
         private static bool Vivo(Object o) => (object)o != null && !o.destruido;
