@@ -25,7 +25,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => Host.destruir.Add((obj, Time.time + t));
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Host.objetos.Where(g => g.activo).SelectMany(g => g.componentes).OfType<T>().FirstOrDefault();
+            Host.Activos().OfType<T>().FirstOrDefault();
 
         /// <summary>Clones the object and its components' fields into the scene, then awakens it.</summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
@@ -106,6 +106,12 @@ namespace UnityEngine
         internal void Mensaje(string metodo, params object[] args)
         {
             foreach (var c in componentes.ToArray()) c.Mensaje(metodo, args);
+        }
+
+        internal void MarcarDestruido()
+        {
+            destruido = true;
+            componentes.ForEach(c => c.destruido = true);
         }
     }
 

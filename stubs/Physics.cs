@@ -50,13 +50,13 @@ namespace UnityEngine
     {
         internal static HashSet<(Component, Component)> contactos = new HashSet<(Component, Component)>();
 
-        internal static List<Component> Colisionadores() => Host.objetos.Where(g => g.activo)
-            .SelectMany(g => g.componentes).Where(c => c is CircleCollider2D || c is SphereCollider)
+        internal static List<Component> Colisionadores() => Host.Activos()
+            .Where(c => c is CircleCollider2D || c is SphereCollider)
             .Where(c => ((Behaviour)c).enabled).ToList();
 
         internal static void Paso()
         {
-            foreach (var rb in Host.objetos.Where(g => g.activo).SelectMany(g => g.componentes).OfType<Rigidbody2D>().ToList())
+            foreach (var rb in Host.Activos().OfType<Rigidbody2D>().ToList())
                 rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
 
             var cols = Colisionadores();
