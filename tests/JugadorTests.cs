@@ -124,6 +124,7 @@ public class JugadorTests : Escena
         Host.Play(1f);
         Assert.True(base0 == null);
         Cerca(3f, 0f, forma1.transform.position);
+        Assert.Equal(1f, forma1.GetComponent<Rigidbody2D>().gravityScale);
 
         NuevoEnemigo(-3f, 2, 4f).TomarDaño(4f, 0);
         Host.Play(3.1f);

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using UnityEditor.Search;
 using UnityEngine;
 using UnityEngine.InputSystem;
 

@@ -116,7 +116,8 @@ public class CambioDeForma : MonoBehaviour
         if (rb == null) yield break;
 
         // Velocity and gravity are cleared so physics doesn't fight the position writes during the
-        // glide.
+        // glide; gravity is given back once it ends.
+        float gravedadOriginal = rb.gravityScale;
         rb.velocity = Vector2.zero;
         rb.gravityScale = 0f;
 
@@ -128,6 +129,7 @@ public class CambioDeForma : MonoBehaviour
         }
 
         transform.position = objetivo;
+        rb.gravityScale = gravedadOriginal;
     }
 
     private void LimpiarIndice()
