@@ -7,19 +7,19 @@ using UnityEngine;
 public class Proyectil : MonoBehaviour
 {
     [SerializeField] private float speed;
-    private Transform Movimiento2D;
+    private Transform jugador;
     private Rigidbody2D rb;
 
     private void Start()
     {
-        Movimiento2D = FindObjectOfType<MovimientoJugador10>().transform;
+        jugador = FindObjectOfType<MovimientoJugador10>().transform;
         rb = GetComponent<Rigidbody2D>();
         LaunchProyectil();
     }
 
     private void LaunchProyectil()
     {
-        Vector2 fireDir = (Movimiento2D.position - transform.position).normalized;
+        Vector2 fireDir = (jugador.position - transform.position).normalized;
         rb.velocity = fireDir * speed;
     }
 }
